@@ -156,9 +156,10 @@ public static class Scenes
         control.mainCam = Make("MainCamera", player.transform);
         control.mainCam.AddComponent<Camera>();
         control.mainCam.AddComponent<CamFXCheck>();
-        control.mainCam.AddComponent<VignetteAndChromaticAberration>();
-        control.mainCam.AddComponent<BloomOptimized>();
-        control.mainCam.AddComponent<ContrastEnhance>();
+        // The image effects start switched off; CamFXCheck switches them on for level 2.
+        control.mainCam.AddComponent<VignetteAndChromaticAberration>().enabled = false;
+        control.mainCam.AddComponent<BloomOptimized>().enabled = false;
+        control.mainCam.AddComponent<ContrastEnhance>().enabled = false;
         control.particles = Add<ParticleSystem>("Particles", player.transform).gameObject;
         control.particlesCombo = Add<ParticleSystem>("ParticlesCombo", player.transform).gameObject;
         control.splatLight = Add<Light>("SplatLight");
