@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -31,8 +32,9 @@ public class HomeTests : GameTest
         AudioControl audio = Get<AudioControl>("AudioControl");
         ButtonToggleColor sfx = Get<ButtonToggleColor>("SFXButton");
 
+        int played = audio.SFXPlayer.played.Count;
         Run("click LevelManager startGameSFX");
-        Assert.Empty(audio.SFXPlayer.played);
+        Assert.Equal(played, audio.SFXPlayer.played.Count);
 
         Run("click SFXButton SFXButtonToggle", "click MusicButton MusicButtonToggle");
         Assert.Equal(1, PlayerPrefs.GetInt("SFXToggle"));
@@ -41,13 +43,14 @@ public class HomeTests : GameTest
         Assert.Equal(sfx.On, Get<Image>("SFXImage").color);
         Assert.Equal(sfx.On, Get<Image>("MusicImage").color);
         Run("click LevelManager startGameSFX");
-        Assert.Equal(audio.playButtonClip, Assert.Single(audio.SFXPlayer.played));
+        Assert.Equal(played + 1, audio.SFXPlayer.played.Count);
+        Assert.Equal(audio.playButtonClip, audio.SFXPlayer.played.Last());
 
         Run("click SFXButton SFXButtonToggle", "click MusicButton MusicButtonToggle", "click LevelManager startGameSFX");
         Assert.Equal(0, PlayerPrefs.GetInt("SFXToggle") + PlayerPrefs.GetInt("MusicToggle"));
         Assert.True(audio.SFXPlayer.mute && audio.musicPlayer.mute);
         Assert.Equal(sfx.Off, Get<Image>("SFXImage").color);
-        Assert.Single(audio.SFXPlayer.played);
+        Assert.Equal(played + 1, audio.SFXPlayer.played.Count);
     }
 
     [Fact]
@@ -102,7 +105,8 @@ public class HomeTests : GameTest
         Run("frames 5", "enter Player Finish", "click LevelManager GPGSLeaderboards");
         Assert.Equal(clears + 1, games.steps["ACHIEVEMENT_ID_CLEARS_1"]);
         Assert.Equal(100, games.progress["ACHIEVEMENT_ID_FIRST_CLEAR"]);
-        Assert.Contains("LEADERBOARD_HIGH_SCORE_ID best " + PlayerPrefs.GetInt("ScoreBest"), Printed());
+        Assert.Equal(PlayerPrefs.GetInt("ScoreBest"), games.scores[FreeFallGooglePlayRescources.leaderboard_high_score].Last());
+        Assert.Contains("Play Games leaderboard: LEADERBOARD_HIGH_SCORE_ID best", Printed());
 
         Run("click LevelManager GPGSLogout", "enter Player Finish");
         Assert.Equal("", Social.localUser.userName);
