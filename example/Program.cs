@@ -40,9 +40,9 @@ public static class Program
             case "axis": Engine.SetAxis(string.Join(" ", word[1..^1]), float.Parse(word[^1], CultureInfo.InvariantCulture)); break;
             case "key": Engine.PressKey(Enum.Parse<KeyCode>(word[1])); break;
             case "click": Click(Find(word[1]), word[2], word.Length > 3 ? word[3] : null); break;
-            case "enter": Engine.Send(Find(word[1]), "OnTriggerEnter", Other(word[2]).GetComponent<Collider>() ?? throw new ArgumentException(word[2] + " has no collider")); break;
-            case "stay": Engine.Send(Find(word[1]), "OnTriggerStay", Other(word[2]).GetComponent<Collider>() ?? throw new ArgumentException(word[2] + " has no collider")); break;
-            case "exit": Engine.Send(Find(word[1]), "OnTriggerExit", Other(word[2]).GetComponent<Collider>() ?? throw new ArgumentException(word[2] + " has no collider")); break;
+            case "enter": Engine.Send(Find(word[1]), "OnTriggerEnter", ColliderOf(word[2])); break;
+            case "stay": Engine.Send(Find(word[1]), "OnTriggerStay", ColliderOf(word[2])); break;
+            case "exit": Engine.Send(Find(word[1]), "OnTriggerExit", ColliderOf(word[2])); break;
             case "hit": Engine.Send(Find(word[1]), "OnCollisionEnter", new Collision(Other(word[2]))); break;
             case "show": Show(); break;
             default: throw new ArgumentException("unknown command " + word[0]);
@@ -57,6 +57,9 @@ public static class Program
     // By name or, failing that, by tag.
     static GameObject Other(string name) =>
         Engine.Objects.FirstOrDefault(o => o.name == name) ?? GameObject.FindGameObjectWithTag(name) ?? throw new ArgumentException("no object or tag " + name);
+
+    static Collider ColliderOf(string name) =>
+        Other(name).GetComponent<Collider>() ?? throw new ArgumentException(name + " has no collider");
 
     // As a UI button does: the public method on the object or on its first component that has it.
     static void Click(GameObject target, string method, string argument)
