@@ -4,7 +4,6 @@
 // those that can be heard; starting an activity with an intent prints the share sheet.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
