@@ -228,13 +228,13 @@ namespace UnityEngine
         // Calls the message, public or private, on each behaviour of the target.
         public static void Send(GameObject target, string message, object argument)
         {
-            foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList()) Call(b, message, argument);
+            foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>()) Call(b, message, argument);
         }
 
         internal static void Wake(GameObject go)
         {
             if (building || !go.activeInHierarchy) return;
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => !b.awake).ToList())
+            foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>().Where(b => !b.awake))
             {
                 b.awake = true;
                 Call(b, "Awake");
@@ -262,7 +262,7 @@ namespace UnityEngine
         }
 
         static List<MonoBehaviour> Live() =>
-            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 
         // A behaviour that was switched off, or whose object was, gets no frame messages.
         static void Call(MonoBehaviour b, string message, params object[] args)
