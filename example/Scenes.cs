@@ -214,7 +214,11 @@ public static class Scenes
     {
         RingSpawn spawn = Add<RingSpawn>("RingSpawn");
         spawn.tunnelSection = Enumerable.Range(1, 8).Select(i => Prefab("Tunnel" + i, "Tunnel")).ToArray();
-        foreach (GameObject tunnel in spawn.tunnelSection) tunnel.AddComponent<MeshRenderer>();
+        foreach (GameObject tunnel in spawn.tunnelSection)
+        {
+            tunnel.AddComponent<MeshRenderer>();
+            tunnel.AddComponent<MeshCollider>();
+        }
         spawn.ringObjectArray = Enumerable.Range(1, 6).Select(i => Prefab("Obstacle" + i)).ToArray();
         foreach (GameObject obstacle in spawn.ringObjectArray)
         {

@@ -37,6 +37,8 @@ namespace UnityEngine
         public Vector3 center;
     }
 
+    public class MeshCollider : Collider { }
+
     public class Collision
     {
         public Collision(GameObject gameObject) => this.gameObject = gameObject;

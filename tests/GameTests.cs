@@ -74,6 +74,9 @@ public class GameTests : GameTest
         Assert.Equal("Close Call\n25", Get<TextMesh>("CloseCallText(Clone)").text);
         Assert.Equal(100, PlayGamesPlatform.Instance.progress["ACHIEVEMENT_ID_1"]);
         Assert.Equal(steps + 1, PlayGamesPlatform.Instance.steps["ACHIEVEMENT_ID_2"]);
+
+        Run("exit CloseCall Tunnel");
+        Assert.Equal(50, Player.nearMissScore);
     }
 
     [Fact]
