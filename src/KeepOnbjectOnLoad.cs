@@ -20,6 +20,8 @@ public class KeepOnbjectOnLoad : MonoBehaviour {
 
     public void DestroyThisNow()
     {
+        // Lets the next scene's copy persist in its place.
+        created = false;
         Destroy(this.gameObject);
     }
 }

@@ -24,6 +24,7 @@ public class LevelManager : MonoBehaviour
     public bool bannerOn;
     int plays;
     public static bool paused;
+    bool jumpHeld;
     static float t;
 
     // Use this for initialization
@@ -140,8 +141,8 @@ public class LevelManager : MonoBehaviour
 
         highScoreText.text = "" + PlayerPrefs.GetInt("ScoreBest");
         
-        // The stored best is written only on a tunnel finish or on going home, so the live score
-        // shows in green once it passes it.
+        // The stored best is written only on a tunnel finish, a crash or going home, so the live
+        // score shows in green once it passes it.
         if (playerControl != null && PlayerPrefs.GetInt("ScoreBest") < playerControl.speedScore + playerControl.nearMissScore)
         {
             highScoreText.text = "" + (playerControl.speedScore + playerControl.nearMissScore);
@@ -179,11 +180,14 @@ public class LevelManager : MonoBehaviour
             fogOn();
         }
 
-        if (CrossPlatformInputManager.GetAxis("Jump") == 1) {
+        if (CrossPlatformInputManager.GetAxis("Jump") == 1 && !jumpHeld) {
 
             pauseLevel();
         
         }
+
+        // Holding Jump toggles the pause once, not on every frame it is held.
+        jumpHeld = CrossPlatformInputManager.GetAxis("Jump") == 1;
 
 	}
 
@@ -404,7 +408,7 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles the pause. Update calls it on each frame the Jump axis reads 1.
+    /// Toggles the pause. Update calls it on the first frame of each Jump press.
     /// </summary>
     public void pauseLevel () {
 

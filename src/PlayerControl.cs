@@ -65,7 +65,7 @@ public class PlayerControl : MonoBehaviour {
 
 	private int objStyle;
 	private int objPrefab;
-	private float styleMulti;
+	private float styleMulti = 1.2f;
 
     public GameObject nearMissTextPrefab;
     public GameObject collectTextPrefab;
@@ -122,8 +122,8 @@ public class PlayerControl : MonoBehaviour {
 		collectedCur = 0;
 		objStyle = PlayerPrefs.GetInt ("ObjStyle");
 		objPrefab = PlayerPrefs.GetInt ("ObjPrefab");
-		// Style 1 halves near-miss points; style 2 leaves styleMulti at its previous value unless
-		// prefab 4 is in use, in which case it is 1.2.
+		// Style 1 halves near-miss points; every other style, style 2 with any prefab included,
+		// scores at 1.2.
 		if (objStyle == 1) {
 			styleMulti = 0.5f;
 		} else if (objStyle != 2 || objPrefab == 4) styleMulti = 1.2f;
@@ -189,7 +189,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		
 		Quaternion target = Quaternion.Euler (rotationX, 0, CrossPlatformInputManager.GetAxis ("Horizontal") * -25);
-		freeFaller.transform.localRotation = Quaternion.Lerp (freeFaller.transform.rotation, target, Time.deltaTime * tiltSpeed);
+		freeFaller.transform.localRotation = Quaternion.Lerp (freeFaller.transform.localRotation, target, Time.deltaTime * tiltSpeed);
 		// Only a hundredth of the body's yaw is passed to the model, keeping it mostly facing
 		// forward.
 		freeFaller.transform.localEulerAngles = new Vector3(freeFaller.transform.eulerAngles.x, transform.eulerAngles.y * 0.01f, freeFaller.transform.eulerAngles.z);

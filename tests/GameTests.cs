@@ -58,6 +58,13 @@ public class GameTests : GameTest
         Assert.Equal("+" + Player.nearMissScore, Get<TextMesh>("NearMissText(Clone)").text);
         Run("frames 21");
         Assert.DoesNotContain(Engine.Objects, o => o.name == "NearMissText(Clone)");
+
+        Run("click LevelLoader LoadGame");
+        PlayerPrefs.SetInt("ObjStyle", 2);
+        Run("frames 1");
+        int banked = Player.nearMissScore;
+        Run("enter NearMiss1 Env", "stay NearMiss1 Env", "exit NearMiss1 Env");
+        Assert.True(Player.nearMissScore > banked + 10);
     }
 
     [Fact]
@@ -164,6 +171,10 @@ public class GameTests : GameTest
         Run("axis Jump 1", "frames 1", "axis Jump 0", "click LevelManager unPause");
         Assert.True(Find("PausedScreen").activeSelf);
         Assert.Equal(0, Time.timeScale);
+
+        Run("frames 1", "axis Jump 1", "frames 2", "axis Jump 0", "frames 1");
+        Assert.False(Find("PausedScreen").activeSelf);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
