@@ -418,7 +418,7 @@ public class WardrobeGallery : MonoBehaviour {
 				}
 			}
 			
-			else if (gameObject.gameObject.name != PlayerPrefs.GetString ("FootwaerCur")) 
+			else if (gameObject.gameObject.name != PlayerPrefs.GetString ("FootwearCur")) 
 			{
 				if(gameObject.gameObject.GetComponent<MeshRenderer>()!=null)
 				{
