@@ -1,7 +1,5 @@
 /// <summary>
-/// Achievement and leaderboard ids for Google Play Games. WardrobeGallery passes the nice_lid,
-/// new_threads and shoe_shopper values as literal strings, not through these constants. Changing
-/// one of those values here must be matched there.
+/// Achievement and leaderboard ids for Google Play Games.
 /// </summary>
 public static class FreeFallGooglePlayRescources
 {

@@ -260,16 +260,15 @@ public class WardrobeGallery : MonoBehaviour {
 
 		if(outfitTypeIndex == 0)
 		{
-			// These literals must match the values in FreeFallGooglePlayRescources.
-			GPGSScript.completeAchievement("ACHIEVEMENT_NICE_LID_ID");
+			GPGSScript.completeAchievement(FreeFallGooglePlayRescources.achievement_nice_lid);
 		}
 		if(outfitTypeIndex == 1)
 		{
-			GPGSScript.completeAchievement("ACHIEVEMENT_NEW_THREADS_ID");
+			GPGSScript.completeAchievement(FreeFallGooglePlayRescources.achievement_new_threads);
 		}
 		if(outfitTypeIndex == 2)
 		{
-			GPGSScript.completeAchievement("ACHIEVEMENT_SHOE_SHOPPER_ID");
+			GPGSScript.completeAchievement(FreeFallGooglePlayRescources.achievement_shoe_shopper);
 		}
 
 		// The ownership key now exists, so this takes the equip branch.
