@@ -5,12 +5,12 @@ public class CloseCallText : MonoBehaviour {
     private float fadeTime;
     public Color fullColor;
     public Color endColor;
-    private TextMesh nearMissText;
+    private TextMesh closeCallText;
 
 	// Use this for initialization
 	void Start () {
         fadeTime = 0;
-        nearMissText = GetComponent<TextMesh>();
+        closeCallText = GetComponent<TextMesh>();
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class CloseCallText : MonoBehaviour {
         // At 1.5 per second the text grows, sinks 0.2 units and fades over about 0.67 s, then is
         // destroyed once fadeTime reaches 1.
         fadeTime += 1.5f * Time.deltaTime;
-        nearMissText.color = Color.Lerp(fullColor, endColor, fadeTime);
+        closeCallText.color = Color.Lerp(fullColor, endColor, fadeTime);
 
         transform.localScale = Vector3.Lerp(new Vector3(0.05f, 0.05f, 0.05f), new Vector3(0.12f, 0.12f, 0.12f), fadeTime);
         transform.localPosition = Vector3.Lerp(new Vector3(0, -0.4f, 3), new Vector3(0, -0.6f, 3), fadeTime);

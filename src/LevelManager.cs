@@ -94,11 +94,11 @@ public class LevelManager : MonoBehaviour
         {
             ambientAudio.mute = true;
 
-            GameObject[] SmolderChecking = GameObject.FindGameObjectsWithTag("Env");
+            GameObject[] envObjects = GameObject.FindGameObjectsWithTag("Env");
 
-            foreach (GameObject fire in SmolderChecking)
+            foreach (GameObject envObject in envObjects)
             {
-                fire.GetComponent<AudioSource>().mute = true;
+                envObject.GetComponent<AudioSource>().mute = true;
             }
         }
 
@@ -106,11 +106,11 @@ public class LevelManager : MonoBehaviour
         {
             ambientAudio.mute = false;
 
-            GameObject[] SmolderChecking = GameObject.FindGameObjectsWithTag("Env");
+            GameObject[] envObjects = GameObject.FindGameObjectsWithTag("Env");
 
-            foreach (GameObject fire in SmolderChecking)
+            foreach (GameObject envObject in envObjects)
             {
-                fire.GetComponent<AudioSource>().mute = false;
+                envObject.GetComponent<AudioSource>().mute = false;
             }
         }
 

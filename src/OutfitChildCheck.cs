@@ -28,16 +28,16 @@ public class OutfitChildCheck : MonoBehaviour {
 
 		PlayerPrefs.Save ();
 
-		foreach (GameObject randomObject in outfitObjects)
+		foreach (GameObject outfitObject in outfitObjects)
 		{
-			if (randomObject.name == PlayerPrefs.GetString(prefCheck))
+			if (outfitObject.name == PlayerPrefs.GetString(prefCheck))
 			{
-				randomObject.SetActive(true);
+				outfitObject.SetActive(true);
 			}
 
 			else
 			{
-				Destroy(randomObject);
+				Destroy(outfitObject);
 			}
 		}
 	}
