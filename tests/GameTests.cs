@@ -10,7 +10,7 @@ public class GameTests : GameTest
     static PlayerControl Player => Get<PlayerControl>("Player");
 
     [Fact]
-    public void G1_ARunStartsWithTwentySectionsAtTheStartWithFogFadingIn()
+    public void ARunStartsWithTwentySectionsAtTheStartWithFogFadingIn()
     {
         Run("click LevelLoader LoadGame");
         Assert.Equal(20, Tagged("Tunnel"));
@@ -30,7 +30,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G2_TheAxesDriveTheFallScoreCameraAndZonesAndTheHudTurnsGreen()
+    public void TheAxesDriveTheFallScoreCameraAndZonesAndTheHudTurnsGreen()
     {
         StartGame();
         Run("axis Mouse Y 1", "frames 30");
@@ -46,7 +46,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G3_NearMissesBuildACombBankedWithTenWhenEveryZoneIsClear()
+    public void NearMissesBuildACombBankedWithTenWhenEveryZoneIsClear()
     {
         StartGame();
         Run("enter NearMiss1 Env", "enter NearMiss2 Env", "stay NearMiss1 Env", "stay NearMiss2 Env", "exit NearMiss1 Env");
@@ -68,7 +68,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G4_AnObstacleLeavingTheCloseCallZoneScoresWithPopupAndAchievements()
+    public void AnObstacleLeavingTheCloseCallZoneScoresWithPopupAndAchievements()
     {
         Run("click LevelManager GPGSLogin");
         StartGame();
@@ -87,7 +87,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G5_BalloonsAreSavedAtOnceAndOneInsideAnObstacleIsRemoved()
+    public void BalloonsAreSavedAtOnceAndOneInsideAnObstacleIsRemoved()
     {
         Run("click LevelManager GPGSLogin");
         StartGame();
@@ -110,7 +110,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G6_FinishingATunnelRaisesTheCountAndBestAndBuildsAHarderTunnel()
+    public void FinishingATunnelRaisesTheCountAndBestAndBuildsAHarderTunnel()
     {
         Run("click LevelManager GPGSLogin");
         StartGame();
@@ -132,7 +132,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G7_ACrashSavesScoresShowsTheCrashScreenWithBannerSoundAndVibration()
+    public void ACrashSavesScoresShowsTheCrashScreenWithBannerSoundAndVibration()
     {
         PlayerPrefs.SetInt("SFXToggle", 1);
         PlayerPrefs.SetInt("VibrateToggle", 1);
@@ -155,7 +155,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G8_PauseTogglesScreenTimeAndBannerByButtonOrJump()
+    public void PauseTogglesScreenTimeAndBannerByButtonOrJump()
     {
         StartGame();
         Printed();
@@ -178,7 +178,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_RestartResetsTheRunAndEveryThirdRestartAfterShowsAnInterstitial()
+    public void RestartResetsTheRunAndEveryThirdRestartAfterShowsAnInterstitial()
     {
         StartGame();
         Run("frames 5", "enter Player Finish", "click LevelManager resetLevel", "frames 1");
@@ -200,7 +200,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G10_BannerOnPauseOnlyRewardsPayBalloonsAndRemovedAdsHideTheButton()
+    public void BannerOnPauseOnlyRewardsPayBalloonsAndRemovedAdsHideTheButton()
     {
         StartGame();
         Assert.DoesNotContain("banner shown", Printed());
@@ -217,7 +217,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G11_OnlyTheWornModelsStayOnThePlayer()
+    public void OnlyTheWornModelsStayOnThePlayer()
     {
         PlayerPrefs.SetString("HeadwearCur", "TopHat");
         PlayerPrefs.SetString("ClothingCur", "UnderPants");
@@ -228,7 +228,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G12_SfxOffMutesTheGameAndItsOneShots()
+    public void SfxOffMutesTheGameAndItsOneShots()
     {
         AudioSource sfx = Get<AudioControl>("AudioControl").SFXPlayer;
         StartGame();
@@ -247,7 +247,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void O1_ProcKeyPublishesItsValue()
+    public void ProcKeyPublishesItsValue()
     {
         StartGame();
         Assert.Equal(Get<ProcKey>("ProcKey").procKey, PlayerPrefs.GetInt("ProcKey"));

@@ -12,7 +12,7 @@ using Xunit;
 public class HomeTests : GameTest
 {
     [Fact]
-    public void H1_HomeShowsBestScoreAndBalloonsAndStoresFirstRunDefaults()
+    public void HomeShowsBestScoreAndBalloonsAndStoresFirstRunDefaults()
     {
         Assert.Equal("Pyjamas", PlayerPrefs.GetString("ClothingCur"));
         Assert.Equal(1, PlayerPrefs.GetInt("UnderPants"));
@@ -27,7 +27,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H2_SoundButtonsFlipPrefsMuteSourcesAndColourByNewState()
+    public void SoundButtonsFlipPrefsMuteSourcesAndColourByNewState()
     {
         AudioControl audio = Get<AudioControl>("AudioControl");
         ButtonToggleColor sfx = Get<ButtonToggleColor>("SFXButton");
@@ -54,7 +54,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H3_VibrateButtonFlipsSettingAndVibratesOnlyWhenSwitchedOn()
+    public void VibrateButtonFlipsSettingAndVibratesOnlyWhenSwitchedOn()
     {
         Run("click VibrateButton VibrateButtonToggle");
         Assert.Equal(1, PlayerPrefs.GetInt("VibrateToggle"));
@@ -66,7 +66,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H4_QualityLevelLightsButtonsAndSetsTheGamesEffectsAndObjects()
+    public void QualityLevelLightsButtonsAndSetsTheGamesEffectsAndObjects()
     {
         QualityOptions quality = Get<QualityOptions>("QualityOptions");
         Assert.Equal(1, QualitySettings.GetQualityLevel());
@@ -92,7 +92,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H5_PlayGamesKeepsReportsOnlyWhileSignedIn()
+    public void PlayGamesKeepsReportsOnlyWhileSignedIn()
     {
         PlayGamesPlatform games = PlayGamesPlatform.Instance;
         Run("click LevelManager GPGSLogout", "frames 1");
@@ -114,7 +114,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H6_PurchasesGrantNothingUnpaidAndEachProductWhenPaid()
+    public void PurchasesGrantNothingUnpaidAndEachProductWhenPaid()
     {
         string[] buy = { "click LevelManager IAPbuy500", "click LevelManager IAPbuy1000", "click LevelManager IAPNoAds" };
         Run(buy);
@@ -137,7 +137,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H7_RateScreenOpensOnTheSixthLaunchUntilTurnedOffAndLinksAndSharingPrint()
+    public void RateScreenOpensOnTheSixthLaunchUntilTurnedOffAndLinksAndSharingPrint()
     {
         for (int launch = 2; launch <= 6; launch++)
         {
@@ -158,7 +158,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H8_ClearDataWipesEveryPrefAndGoesHome()
+    public void ClearDataWipesEveryPrefAndGoesHome()
     {
         PlayerPrefs.SetInt("ScoreBest", 50);
         PlayerPrefs.SetInt("AdsRemoved", 1);
@@ -168,7 +168,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H9_NavigationBanksBestScoreKeepsOnePersistentObjectAndEscapeQuits()
+    public void NavigationBanksBestScoreKeepsOnePersistentObjectAndEscapeQuits()
     {
         Run("click LoadingWardrobe SetActive true", "frames 1");
         Assert.Equal(2, Engine.Scene);

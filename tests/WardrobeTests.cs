@@ -13,7 +13,7 @@ public class WardrobeTests : GameTest
     static WardrobeGallery Gallery => Get<WardrobeGallery>("WardrobeGallery");
 
     [Fact]
-    public void W1_BrowsingColoursTabsShowsArrowsAtTheEndsAndTicksOrCosts()
+    public void BrowsingColoursTabsShowsArrowsAtTheEndsAndTicksOrCosts()
     {
         Assert.Equal(Gallery.On, Get<Image>("HeadwearTab").color);
         Assert.Equal(Gallery.Off, Get<Image>("ClothingTab").color);
@@ -41,7 +41,7 @@ public class WardrobeTests : GameTest
     }
 
     [Fact]
-    public void W2_OwnedItemsAreWornAffordableOnesBoughtAndDearOnesAskForBalloons()
+    public void OwnedItemsAreWornAffordableOnesBoughtAndDearOnesAskForBalloons()
     {
         Run("click LevelManager GPGSLogin");
         PlayerPrefs.SetInt("CollectableCount", 120);
@@ -67,7 +67,7 @@ public class WardrobeTests : GameTest
     }
 
     [Fact]
-    public void W3_TheModelSpinsAtItsSpeed()
+    public void TheModelSpinsAtItsSpeed()
     {
         float angle = Find("Model").transform.localEulerAngles.y;
         Run("frames 30");
