@@ -46,7 +46,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void NearMissesBuildACombBankedWithTenWhenEveryZoneIsClear()
+    public void NearMissesBuildAComboBankedWithTenWhenEveryZoneIsClear()
     {
         StartGame();
         Run("enter NearMiss1 Env", "enter NearMiss2 Env", "stay NearMiss1 Env", "stay NearMiss2 Env", "exit NearMiss1 Env");
